@@ -7,6 +7,8 @@ namespace TimeSpan1
 	using System.Windows.Forms;
 	using Infralution.Licensing;
 
+	public delegate void TimeChangedEventHandler(object sender, System.EventArgs e);
+
 	[LicenseProvider(typeof(EncryptedLicenseProvider))]
 	public class TimeSpan1Control : System.Windows.Forms.UserControl
 	{
@@ -45,6 +47,20 @@ namespace TimeSpan1
 		static bool licenseChecked = false;
 
 		private System.ComponentModel.Container components = null;
+
+		public TimeSpan1Control()
+		{
+			// The licence is checked once a run, and again for each new design-time context.
+			if (!licenseChecked || (LicenseManager.UsageMode == LicenseUsageMode.Designtime && LicenseManager.CurrentContext != lastDesignContext))
+			{
+				LicenseManager.Validate(typeof(TimeSpan1Control));
+				licenseChecked = true;
+				if (LicenseManager.UsageMode == LicenseUsageMode.Designtime)
+					lastDesignContext = LicenseManager.CurrentContext;
+			}
+			InitializeComponent();
+			this.times = new DateTime[0];
+		}
 
 		protected override void Dispose(bool disposing)
 		{
