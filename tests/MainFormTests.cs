@@ -5,7 +5,7 @@ using Microsoft.Win32;
 using Xunit;
 
 public class MainFormTests {
-  const string Key = @"Software\TimeSpriteTests\Start";
+  const string Key = @"Software\TimeSpriteTests";
 
   static string Row(ListViewItem item) {
     return item.Text + " " + item.SubItems[1].Text;

@@ -6,7 +6,7 @@ using Microsoft.Win32;
 using Xunit;
 
 public class SettingsTests : IDisposable {
-  const string Key = @"Software\TimeSpriteTests\Settings";
+  const string Key = @"Software\TimeSpriteTests";
 
   public void Dispose() {
     Registry.CurrentUser.DeleteSubKeyTree(Key, false);
