@@ -61,6 +61,8 @@ public class SettingsTests : IDisposable {
     form = ShownForm();
     Assert.Equal(new Rectangle(area.Right - 250, area.Bottom - 150, 250, 150), form.DesktopBounds);
     form.Dispose();
+    // Under Mono, the settings closing their own handle to the key end this one too.
+    key = Registry.CurrentUser.CreateSubKey(Key);
     key.SetValue("TestFormX", "left");
     form = ShownForm();
     Assert.Equal(new Rectangle(10, 20, 300, 200), form.DesktopBounds);

@@ -39,6 +39,7 @@ class ListviewSettings {
       }
     }
     catch (InvalidCastException) {}
+    key.Close();
     
     // The form is looked up here because the list may not yet be on a form when constructed.
     f = listview.FindForm();
@@ -56,5 +57,6 @@ class ListviewSettings {
       width = listview.Columns[i].Width;
       key.SetValue(listview.Name + "C" + i.ToString(), width);
     }
+    key.Close();
   }
 }

@@ -86,6 +86,7 @@ class FormSettings {
     catch (InvalidCastException) {}
     
     objvalue = key.GetValue(form.Name + "Window", "Normal");
+    key.Close();
     if (objvalue != null && objvalue.ToString().Equals("Maximized")) {
       form.WindowState = FormWindowState.Maximized;
     }
@@ -126,6 +127,7 @@ class FormSettings {
     
     num2 = formbounds.Width;
     key.SetValue(form.Name + "W", num2);
+    key.Close();
   }
   
   public void OnFormMoveResize(System.Object sender, System.EventArgs e) {

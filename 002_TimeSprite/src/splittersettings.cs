@@ -31,6 +31,7 @@ class SplitterSettings {
       splitter.SplitPosition = slpos;
     }
     catch (InvalidCastException) {}
+    key.Close();
     f = splitter.FindForm();
     f.Closing += new CancelEventHandler(OnFormClosing);
   }
@@ -41,5 +42,6 @@ class SplitterSettings {
     key = Registry.CurrentUser.CreateSubKey(keyName);
     int slpos = splitter.SplitPosition;
     key.SetValue(splitter.Name, slpos);
+    key.Close();
   }
 }
