@@ -32,55 +32,33 @@ class FormSettings {
     key = Registry.CurrentUser.CreateSubKey(keyName);
     form.SuspendLayout();
     try {
-      int x = 66;
       int fx;
       
-      fx = (int) key.GetValue(form.Name + "X", x);
-      int y = 66;
+      fx = (int) key.GetValue(form.Name + "X", 66);
       int fy;
       
-      fy = (int) key.GetValue(form.Name + "Y", y);
-      int fh = formbounds.Height;
-      int fw2;
+      fy = (int) key.GetValue(form.Name + "Y", 66);
+      int fh;
       
-      // The value stored as "H" is the height even though the local is named fw2; "W" below is the
-      // width.
-      fw2 = (int) key.GetValue(form.Name + "H", fh);
-      int fw = formbounds.Width;
-      int fh2;
-      fh2 = (int) key.GetValue(form.Name + "W", fw);
-      Rectangle rt2;
-      rt2 = new Rectangle(fx, fy, fh2, fw2);
-      formbounds = rt2;
+      fh = (int) key.GetValue(form.Name + "H", formbounds.Height);
+      int fw;
+      fw = (int) key.GetValue(form.Name + "W", formbounds.Width);
+      formbounds = new Rectangle(fx, fy, fw, fh);
       Rectangle wa;
       wa = SystemInformation.WorkingArea;
-      Rectangle rt;
-      rt = wa;
-      Size ms;
-      ms = form.MinimumSize;
-      Size ms3;
-      ms3 = ms;
       // Clamps the stored bounds: at least the minimum size, at most the working area, and moved
       // back so the right and bottom edges stay inside it. For example, X 1500 with width 600 on a
       // 1920-wide area gives X 1320.
-      formbounds.Width = Math.Max(formbounds.Width, ms3.Width);
-      Size ms2;
-      ms2 = form.MinimumSize;
-      Size ms4;
-      ms4 = ms2;
-      formbounds.Height = Math.Max(formbounds.Height, ms4.Height);
+      formbounds.Width = Math.Max(formbounds.Width, form.MinimumSize.Width);
+      formbounds.Height = Math.Max(formbounds.Height, form.MinimumSize.Height);
       formbounds.X = Math.Max(formbounds.X, 0);
-      Size sz;
-      sz = SystemInformation.BorderSize;
-      Size sz2;
-      sz2 = sz;
       // Allows the top to sit slightly above zero, by the tool caption height less the border
       // height.
-      formbounds.Y = Math.Max(formbounds.Y, 0 - SystemInformation.ToolWindowCaptionHeight + sz2.Height);
-      formbounds.Width = Math.Min(formbounds.Width, rt.Width);
-      formbounds.Height = Math.Min(formbounds.Height, rt.Height);
-      formbounds.X = formbounds.X - Math.Max(formbounds.Right - rt.Right, 0);
-      formbounds.Y = formbounds.Y - Math.Max(formbounds.Bottom - rt.Bottom, 0);
+      formbounds.Y = Math.Max(formbounds.Y, 0 - SystemInformation.ToolWindowCaptionHeight + SystemInformation.BorderSize.Height);
+      formbounds.Width = Math.Min(formbounds.Width, wa.Width);
+      formbounds.Height = Math.Min(formbounds.Height, wa.Height);
+      formbounds.X = formbounds.X - Math.Max(formbounds.Right - wa.Right, 0);
+      formbounds.Y = formbounds.Y - Math.Max(formbounds.Bottom - wa.Bottom, 0);
       form.DesktopBounds = formbounds;
     }
     catch (InvalidCastException) {}
@@ -111,22 +89,10 @@ class FormSettings {
     // size.
     key.SetValue(form.Name + "Window", state);
     
-    int oval;
-    
-    oval = formbounds.X;
-    key.SetValue(form.Name + "X", oval);
-    int slpos;
-    
-    slpos = formbounds.Y;
-    key.SetValue(form.Name + "Y", slpos);
-    int num;
-    
-    num = formbounds.Height;
-    key.SetValue(form.Name + "H", num);
-    int num2;
-    
-    num2 = formbounds.Width;
-    key.SetValue(form.Name + "W", num2);
+    key.SetValue(form.Name + "X", formbounds.X);
+    key.SetValue(form.Name + "Y", formbounds.Y);
+    key.SetValue(form.Name + "H", formbounds.Height);
+    key.SetValue(form.Name + "W", formbounds.Width);
     key.Close();
   }
   
@@ -134,10 +100,7 @@ class FormSettings {
     // Only normal, visible states are recorded, so maximizing or minimizing does not overwrite the
     // saved bounds.
     if (form.WindowState == FormWindowState.Normal && form.Visible) {
-      Rectangle dtb;
-      
-      dtb = form.DesktopBounds;
-      formbounds = dtb;
+      formbounds = form.DesktopBounds;
     }
   }
 }
