@@ -22,17 +22,13 @@ class ListviewSettings {
     Form f = null;
     RegistryKey key = null;
     
-    f = null;
     // Unhooks itself so the widths are restored only once.
     listview.Layout -= new LayoutEventHandler(RestoreSettings);
     key = Registry.CurrentUser.CreateSubKey(keyName);
     
     try {
       for (i = 0; i < listview.Columns.Count; i++) {
-        int width2;
-        
-        width2 = listview.Columns[i].Width;
-        width = (int) key.GetValue(listview.Name + "C" + i.ToString(), width2);
+        width = (int) key.GetValue(listview.Name + "C" + i.ToString(), listview.Columns[i].Width);
         // Keeps every column at least 20 pixels wide, so none comes back hidden.
         width = Math.Max(20, width);
         listview.Columns[i].Width = width;
@@ -52,10 +48,7 @@ class ListviewSettings {
     
     key = Registry.CurrentUser.CreateSubKey(keyName);
     for (i = 0; i < listview.Columns.Count; i++) {
-      int width;
-      
-      width = listview.Columns[i].Width;
-      key.SetValue(listview.Name + "C" + i.ToString(), width);
+      key.SetValue(listview.Name + "C" + i.ToString(), listview.Columns[i].Width);
     }
     key.Close();
   }

@@ -20,15 +20,11 @@ class SplitterSettings {
     Form f;
     RegistryKey key = null;
     
-    f = null;
     // Restores only once; later layouts keep the user's position.
     splitter.Layout -= new LayoutEventHandler(RestoreSettings);
     key = Registry.CurrentUser.CreateSubKey(keyName);
     try {
-      int slpos;
-      int defpos = splitter.SplitPosition;
-      slpos = (int) key.GetValue(splitter.Name, defpos);
-      splitter.SplitPosition = slpos;
+      splitter.SplitPosition = (int) key.GetValue(splitter.Name, splitter.SplitPosition);
     }
     catch (InvalidCastException) {}
     key.Close();
@@ -40,8 +36,7 @@ class SplitterSettings {
     RegistryKey key = null;
     
     key = Registry.CurrentUser.CreateSubKey(keyName);
-    int slpos = splitter.SplitPosition;
-    key.SetValue(splitter.Name, slpos);
+    key.SetValue(splitter.Name, splitter.SplitPosition);
     key.Close();
   }
 }
