@@ -95,9 +95,6 @@ public partial class TitleGroup {
     TitleGroup subgroup = null;
     IEnumerator subgroupsEnum; 
     
-    s = null;
-    subgroup = null;
-    groups = new ArrayList();
     subgroups = new ArrayList();
     s = Split();
     while (s != null) {
