@@ -110,14 +110,7 @@ namespace TimeSpan1
 			// FromDate of 3 Mar 10:00 and a FromTime of 1 Jan 14:30 give 3 Mar 14:30.
 			get
 			{
-				DateTime t = FromTime.Value;
-				System.TimeSpan SpecificTime = t.TimeOfDay;
-
-				DateTime D = FromDate.Value;
-				DateTime Day = D.Date;
-				DateTime DateAndTime = Day + SpecificTime;
-				DateTime DT = DateAndTime;
-				return DT;
+				return FromDate.Value.Date + FromTime.Value.TimeOfDay;
 			}
 			set
 			{
@@ -131,14 +124,7 @@ namespace TimeSpan1
 		{
 			get
 			{
-				DateTime t = this.ToTime.Value;
-				System.TimeSpan SpecificTime = t.TimeOfDay;
-
-				DateTime D = this.ToDate.Value;
-				DateTime Day = D.Date;
-				DateTime DateAndTime = Day + SpecificTime;
-				DateTime DT = DateAndTime;
-				return DT;
+				return this.ToDate.Value.Date + this.ToTime.Value.TimeOfDay;
 			}
 			set
 			{
@@ -561,10 +547,9 @@ namespace TimeSpan1
 					this.ToTime.Value= this.ToDate.Value;
 					break;
 				case TimeSpans.ThisYear:
-					TimeSpan ts = new TimeSpan();
 					// StartTime minus EndTime is negative, so both ends move back by the range
 					// length. For example, 10:00–12:00 becomes 08:00–10:00.
-					ts = new TimeSpan(this.StartTime.Ticks -this.EndTime.Ticks);
+					TimeSpan ts = new TimeSpan(this.StartTime.Ticks -this.EndTime.Ticks);
 					this.ToDate.Value = this.EndTime.Add(ts);
 					this.FromDate.Value = this.StartTime.Add(ts);
 					this.FromTime.Value= this.FromDate.Value;
@@ -622,8 +607,7 @@ namespace TimeSpan1
 					this.ToTime.Value= this.ToDate.Value;
 					break;
 				case TimeSpans.ThisYear:
-					TimeSpan ts = new TimeSpan();
-					ts = new TimeSpan(this.EndTime.Ticks -this.StartTime.Ticks);
+					TimeSpan ts = new TimeSpan(this.EndTime.Ticks -this.StartTime.Ticks);
 					this.ToDate.Value = this.EndTime.Add(ts);
 					this.FromDate.Value = this.StartTime.Add(ts);
 					this.FromTime.Value= this.FromDate.Value;
